@@ -66,7 +66,7 @@ namespace TalbeMex
 		void LoginCallback(FBResult result)
 		{
 			// Only logs; no path here retries the post after login.
-			if (result.Error != null)
+			if (result.Error == null)
 			{
 				print("Logged In");
 			}
