@@ -9,7 +9,7 @@ namespace TapjoyUnity
 {
     public static class Tapjoy
     {
-        public const string CurrencyName = "Coins";
+        private const string CurrencyName = "Coins";
         private static bool _connected = false;
         private static int _balance = 0;
 
