@@ -76,7 +76,7 @@ class Program
         achievement._everyplayRec.SetActive(false);
         achievementObject.SetActive(true);
         EveryplayManager everyplay = EveryplayManager.Instance;
-        everyplay.UpfenvoRa += () => Console.WriteLine("UpfenvoRa");
+        everyplay.UploadComplete += () => Console.WriteLine("UploadComplete");
         everyplay.StartRecording();
         Console.WriteLine("recording: " + everyplay.IsRecording() + ", indicator: " + achievement._everyplayRec.activeSelf);
         everyplay.StopRecording();

@@ -23,10 +23,10 @@ public class EveryplayManagerTests
     }
 
     [Fact]
-    public void UploadStopsRecordingAndRaisesUpfenvoRaWhenComplete()
+    public void UploadStopsRecordingAndRaisesUploadComplete()
     {
         int uploads = 0;
-        EveryplayManager.Instance.UpfenvoRa += () => uploads++;
+        EveryplayManager.Instance.UploadComplete += () => uploads++;
         EveryplayManager.Instance.StartRecording();
 
         EveryplayManager.Instance.UploadEveryplay(new Dictionary<string, object> { { "score", 120 } });

@@ -180,15 +180,15 @@ namespace TalbeMex
         }
 
 
-        public delegate void UpfenvoRaDelegate(); // 게임이랑 맞추어야됨
-        public event UpfenvoRaDelegate UpfenvoRa;
+        public delegate void UploadCompleteDelegate(); // 게임이랑 맞추어야됨
+        public event UploadCompleteDelegate UploadComplete;
 
         private void HandleUploadDidComplete(int videoId)
         {
             Debug.Log("Everyplay Video Uploade Complete!");
-            if (UpfenvoRa != null)
+            if (UploadComplete != null)
             {
-                UpfenvoRa();
+                UploadComplete();
             }
             return;
         }
