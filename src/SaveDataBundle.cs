@@ -31,8 +31,7 @@ public class SaveDataBundle
 				// deserialization throw, which the catch below turns into a logged error and a
 				// null result.
 				formatter.Binder = new SaveDataBundleBinder();
-				SaveDataBundle bundle = (SaveDataBundle) formatter.Deserialize(stream);
-				return bundle;
+				return (SaveDataBundle) formatter.Deserialize(stream);
 			}
 			catch (System.Exception e)
 			{

@@ -128,7 +128,7 @@ namespace TalbeMex
 
             Everyplay.UploadDidStart += HandleUploadDidStart;
             Everyplay.UploadDidProgress += HandleUploadDidProgress;
-            Everyplay.UploadDidComplete += HandleUploadDidComplete; ;
+            Everyplay.UploadDidComplete += HandleUploadDidComplete;
         }
 
         private void HandleUploadDidProgress(int videoId, float progress)

@@ -29,10 +29,7 @@ namespace TalbeMex
         /// </summary>
         public static string GetAppID()
         {
-            string appID = string.Empty;
-
-            appID = instance._appId_aos;
-            return appID;
+            return instance._appId_aos;
         }
 
         void Awake()
