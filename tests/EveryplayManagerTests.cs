@@ -36,8 +36,12 @@ public class EveryplayManagerTests
         Everyplay.UploadVideo();
         Assert.Equal(1, uploads);
 
+        // Each upload raises it once, however often the upload methods were called before.
+        EveryplayManager.Instance.UploadEveryplay(new Dictionary<string, object> { { "score", 130 } });
+        Everyplay.UploadVideo();
+        Assert.Equal(2, uploads);
         EveryplayManager.Instance.UploadEveryplay("kills", 42);
         Everyplay.UploadVideo();
-        Assert.True(uploads > 1);
+        Assert.Equal(3, uploads);
     }
 }

@@ -126,6 +126,9 @@ namespace TalbeMex
             ShowSharingModel();
 
 
+            Everyplay.UploadDidStart -= HandleUploadDidStart;
+            Everyplay.UploadDidProgress -= HandleUploadDidProgress;
+            Everyplay.UploadDidComplete -= HandleUploadDidComplete;
             Everyplay.UploadDidStart += HandleUploadDidStart;
             Everyplay.UploadDidProgress += HandleUploadDidProgress;
             Everyplay.UploadDidComplete += HandleUploadDidComplete;
@@ -154,6 +157,7 @@ namespace TalbeMex
             Everyplay.SetMetadata(key, val);
             ShowSharingModel();
 
+            Everyplay.UploadDidComplete -= HandleUploadDidComplete;
             Everyplay.UploadDidComplete += HandleUploadDidComplete;
         }
 
