@@ -44,11 +44,16 @@ public class TapjoyManagerTests
         int shows = 0;
         TJPlacement.OnContentShowHandler countShow = p => shows++;
         TJPlacement.OnContentShow += countShow;
+        // Another placement's request succeeds while the retried one is pending.
+        TJPlacement other = TJPlacement.CreatePlacement("Other");
+        TJPlacement.OnRequestSuccessHandler requestOther = p => { if (p != other) other.RequestContent(); };
+        TJPlacement.OnRequestSuccess += requestOther;
 
         TapjoyManager.ShowPlacement("VideoAd");
         TapjoyManager.ShowPlacement("VideoAd");
         TapjoyManager.ShowPlacement("");
         TJPlacement.OnContentShow -= countShow;
+        TJPlacement.OnRequestSuccess -= requestOther;
 
         Assert.Equal(2, shows);
         Assert.False(Preloader._isShowing);

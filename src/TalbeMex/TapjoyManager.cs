@@ -67,15 +67,8 @@ namespace TalbeMex
             {
                 _tapjoyComponentObject.SetActive(true);
             }
-        }
 
-
-        /// <summary>
-        /// Handlers are subscribed here and removed in OnDisable, so re-enabling the object does
-        /// not add them back.
-        /// </summary>
-        void Start()
-        {
+            // Handlers are removed in OnDisable, so they are added back on every enable.
             Init_Delegates();
         }
 
@@ -500,12 +493,17 @@ namespace TalbeMex
             // When the request succeeds with no content, no ready event follows, so the preloader
             // is hidden here.
             requestSuccess = (TapjoyUnity.TJPlacement p) => {
+                if (p.GetName() != placement.GetName())
+                {
+                    return;
+                }
                 TapjoyUnity.TJPlacement.OnRequestSuccess -= requestSuccess;
                 TapjoyUnity.TJPlacement.OnRequestFailure -= requestFailure;
 
                 //for placements with no available content (no callback other than requestSuccess)
                 if (p.GetName() == placement.GetName() && !p.IsContentAvailable())
                 {
+                    TapjoyUnity.TJPlacement.OnContentReady -= contentReady;
                     try
                     {
                         Preloader.HidePreloader();
@@ -515,6 +513,10 @@ namespace TalbeMex
             };
             
             requestFailure = (TapjoyUnity.TJPlacement p, string error) => {
+                if (p.GetName() != placement.GetName())
+                {
+                    return;
+                }
                 TapjoyUnity.TJPlacement.OnRequestSuccess -= requestSuccess;
                 TapjoyUnity.TJPlacement.OnRequestFailure -= requestFailure;
                 TapjoyUnity.TJPlacement.OnContentReady -= contentReady;
@@ -529,6 +531,10 @@ namespace TalbeMex
             // The dismiss handler is added before showing, so the dismiss that follows can hide
             // the preloader.
             contentReady  = (TapjoyUnity.TJPlacement p) => {
+                if (p.GetName() != placement.GetName())
+                {
+                    return;
+                }
                 TapjoyUnity.TJPlacement.OnContentReady -= contentReady;
                 TapjoyUnity.TJPlacement.OnContentDismiss += contentDismiss;
 
