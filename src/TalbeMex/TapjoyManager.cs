@@ -501,7 +501,7 @@ namespace TalbeMex
                 TapjoyUnity.TJPlacement.OnRequestFailure -= requestFailure;
 
                 //for placements with no available content (no callback other than requestSuccess)
-                if (p.GetName() == placement.GetName() && !p.IsContentAvailable())
+                if (!p.IsContentAvailable())
                 {
                     TapjoyUnity.TJPlacement.OnContentReady -= contentReady;
                     try
@@ -538,7 +538,7 @@ namespace TalbeMex
                 TapjoyUnity.TJPlacement.OnContentReady -= contentReady;
                 TapjoyUnity.TJPlacement.OnContentDismiss += contentDismiss;
 
-                if (p.GetName() == placement.GetName() && p.IsContentAvailable())
+                if (p.IsContentAvailable())
                 {
                     p.ShowContent();
                 }
